@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace CommonUtils
+{
+    /// <summary>
+    /// Config finds the service's data folder and reads and writes its guard ini, a file of
+    /// plain key=value lines.
+    /// </summary>
+    public static class Config
+    {
+        public static string DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "AamSrv") + Path.DirectorySeparatorChar;
+        public const string GuardIniFile = "AamGuard.ini";
+
+        // Read from the file on every get, so a port written by another process is seen at once.
+        public static int DbGuardPort
+        {
+            get
+            {
+                int port;
+                return int.TryParse(ReadIni(DataFolder + GuardIniFile, "DbGuardPort"), out port) ? port : 5440;
+            }
+        }
+
+        // Returns the value of key, or null when the file or the key is absent.
+        public static string ReadIni(string file, string key)
+        {
+            if (!File.Exists(file))
+                return null;
+            string found = Array.Find(File.ReadAllLines(file), line => IsKey(line, key));
+            return found == null ? null : found.Substring(found.IndexOf('=') + 1).Trim();
+        }
+
+        public static void WriteIni(string file, string key, string value)
+        {
+            List<string> lines = new List<string>();
+            if (File.Exists(file))
+                lines.AddRange(File.ReadAllLines(file));
+            else
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            int inx = lines.FindIndex(line => IsKey(line, key));
+            if (inx < 0)
+                lines.Add(key + "=" + value);
+            else
+                lines[inx] = key + "=" + value;
+            File.WriteAllLines(file, lines);
+        }
+
+        static bool IsKey(string line, string key)
+        {
+            int eq = line.IndexOf('=');
+            return eq > 0 && line.Substring(0, eq).Trim() == key;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace AamTrayIcon
+{
+    /// <summary>
+    /// Errors lists the service's errors, one a line.
+    /// </summary>
+    public class Errors : Form
+    {
+        public Errors()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            this.textBox1 = new TextBox();
+            this.button1 = new Button();
+            this.SuspendLayout();
+            // textBox1
+            this.textBox1.Location = new Point(12, 12);
+            this.textBox1.Multiline = true;
+            this.textBox1.Name = "textBox1";
+            this.textBox1.ReadOnly = true;
+            this.textBox1.ScrollBars = ScrollBars.Both;
+            this.textBox1.Size = new Size(460, 200);
+            this.textBox1.TabIndex = 0;
+            // button1
+            this.button1.DialogResult = DialogResult.OK;
+            this.button1.Location = new Point(205, 222);
+            this.button1.Name = "button1";
+            this.button1.Size = new Size(75, 23);
+            this.button1.TabIndex = 1;
+            this.button1.Text = "Close";
+            this.button1.UseVisualStyleBackColor = true;
+            // Errors
+            this.AcceptButton = this.button1;
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = this.button1;
+            this.ClientSize = new Size(484, 255);
+            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.button1);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "Errors";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "Errors";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        public TextBox textBox1;
+        private Button button1;
+    }
+}
