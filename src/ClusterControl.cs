@@ -250,6 +250,7 @@ namespace AamTrayIcon
                     sb.AppendLine(child.Value);
                 m.textBox1.Text = sb.ToString();
                 m.ShowDialog();
+                m.Dispose();
             }
         }
 
