@@ -289,12 +289,12 @@ namespace AamTrayIcon
             m_Conn.SendCommand(this, "TRAY_FAILBACK_PROCESSING", command.GetResult(), out errorMsg, true);
         }
 
-        private void addNodeToolStripMenuItem_Click(object sender, EventArgs e)
+        private void usePrimaryToolStripMenuItem_Click(object sender, EventArgs e)
         {
             doFailback(true);
         }
 
-        private void removeNodeToolStripMenuItem_Click(object sender, EventArgs e)
+        private void useStandbyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             doFailback(false);
         }
@@ -403,8 +403,8 @@ namespace AamTrayIcon
         {
             this.components = new Container();
             this.contextMenuStrip1 = new ContextMenuStrip(this.components);
-            this.addNodeToolStripMenuItem = new ToolStripMenuItem();
-            this.removeNodeToolStripMenuItem = new ToolStripMenuItem();
+            this.usePrimaryToolStripMenuItem = new ToolStripMenuItem();
+            this.useStandbyToolStripMenuItem = new ToolStripMenuItem();
             this.label3 = new Label();
             this.groupBox1 = new GroupBox();
             this.guardPort = new Label();
@@ -437,20 +437,20 @@ namespace AamTrayIcon
             this.SuspendLayout();
             // contextMenuStrip1
             this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] {
-                this.addNodeToolStripMenuItem,
-                this.removeNodeToolStripMenuItem});
+                this.usePrimaryToolStripMenuItem,
+                this.useStandbyToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new Size(189, 70);
-            // addNodeToolStripMenuItem
-            this.addNodeToolStripMenuItem.Name = "addNodeToolStripMenuItem";
-            this.addNodeToolStripMenuItem.Size = new Size(188, 22);
-            this.addNodeToolStripMenuItem.Text = "Use primary database";
-            this.addNodeToolStripMenuItem.Click += new EventHandler(this.addNodeToolStripMenuItem_Click);
-            // removeNodeToolStripMenuItem
-            this.removeNodeToolStripMenuItem.Name = "removeNodeToolStripMenuItem";
-            this.removeNodeToolStripMenuItem.Size = new Size(188, 22);
-            this.removeNodeToolStripMenuItem.Text = "Use standby database";
-            this.removeNodeToolStripMenuItem.Click += new EventHandler(this.removeNodeToolStripMenuItem_Click);
+            // usePrimaryToolStripMenuItem
+            this.usePrimaryToolStripMenuItem.Name = "usePrimaryToolStripMenuItem";
+            this.usePrimaryToolStripMenuItem.Size = new Size(188, 22);
+            this.usePrimaryToolStripMenuItem.Text = "Use primary database";
+            this.usePrimaryToolStripMenuItem.Click += new EventHandler(this.usePrimaryToolStripMenuItem_Click);
+            // useStandbyToolStripMenuItem
+            this.useStandbyToolStripMenuItem.Name = "useStandbyToolStripMenuItem";
+            this.useStandbyToolStripMenuItem.Size = new Size(188, 22);
+            this.useStandbyToolStripMenuItem.Text = "Use standby database";
+            this.useStandbyToolStripMenuItem.Click += new EventHandler(this.useStandbyToolStripMenuItem_Click);
             // label3
             this.label3.AutoSize = true;
             this.label3.Location = new Point(13, 60);
@@ -679,8 +679,8 @@ namespace AamTrayIcon
 
         private IContainer components = null;
         private ContextMenuStrip contextMenuStrip1;
-        private ToolStripMenuItem addNodeToolStripMenuItem;
-        private ToolStripMenuItem removeNodeToolStripMenuItem;
+        private ToolStripMenuItem usePrimaryToolStripMenuItem;
+        private ToolStripMenuItem useStandbyToolStripMenuItem;
         private Label label3;
         private GroupBox groupBox1;
         private GroupBox groupBox2;

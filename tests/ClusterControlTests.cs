@@ -129,7 +129,7 @@ namespace AamTrayIcon.Tests
             Func<bool> useStandby = () =>
             {
                 Form form = Application.OpenForms["ClusterControl"];
-                ToolStripItem item = (ToolStripItem)typeof(ClusterControl).GetField("removeNodeToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                ToolStripItem item = (ToolStripItem)typeof(ClusterControl).GetField("useStandbyToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 form.BeginInvoke((Action)item.PerformClick);
                 return true;
             };
