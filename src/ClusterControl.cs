@@ -64,7 +64,7 @@ namespace AamTrayIcon
         {
             InitializeComponent();
             nodeType.Text = "Unknown";
-            button3.Visible = false;
+            failbackButton.Visible = false;
             m_Conn = conn;
             m_Service = serv;
             m_States = new Dictionary<string, StateItem>();
@@ -101,14 +101,14 @@ namespace AamTrayIcon
             // This first tick runs while the form is still hidden, so the tick itself only turns
             // the timer off. The next line turns it back on, and ClusterControl_Shown turns it on
             // again once the form is displayed.
-            timer1_Tick(null, null);
-            timer1.Enabled = true;
+            refreshTimer_Tick(null, null);
+            refreshTimer.Enabled = true;
         }
 
   
         private void button1_Click(object sender, EventArgs e)
         {
-            contextMenuStrip1.Show();
+            failbackMenu.Show();
         }
 
         private void SetLabel(Label label, string state)
@@ -139,13 +139,13 @@ namespace AamTrayIcon
             }
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void refreshTimer_Tick(object sender, EventArgs e)
         {
             // Once the form is hidden the timer stops itself. ClusterControl_Shown restarts it
             // when the dialog is shown again.
             if (!this.Visible)
             {
-                this.timer1.Enabled = false;
+                this.refreshTimer.Enabled = false;
             }
             else if (m_Conn.IsConnected())
             {
@@ -158,9 +158,9 @@ namespace AamTrayIcon
                     return;
                 }
 
-                groupBox1.Visible = true;
-                groupBox2.Visible = true;
-                panel1.Visible    = false;
+                configurationGroupBox.Visible = true;
+                statesGroupBox.Visible = true;
+                waitPanel.Visible = false;
                 nodeType.Text = m_Conn.GetNodeType();
                 SetLabel(connState, m_Conn.GetConnState());
                 SetLabel(primaryState, m_Conn.GetPrimState());
@@ -168,7 +168,7 @@ namespace AamTrayIcon
                 // The failback button is shown only while the primary reports
                 // PRIMARY_NEED_FAILBACK. It is rechecked on every tick, so it hides again as soon
                 // as the state moves on.
-                button3.Visible = m_Conn.GetPrimState().Equals("PRIMARY_NEED_FAILBACK");
+                failbackButton.Visible = m_Conn.GetPrimState().Equals("PRIMARY_NEED_FAILBACK");
 
                 // A standalone node has no partner and its guard port is not used, so both fields
                 // read "Unused" instead of showing stale values.
@@ -186,22 +186,22 @@ namespace AamTrayIcon
                 SimpleJSON.JSONArray errors = m_Conn.GetErrors();
                 if (errors == null || errors.Count == 0)
                 {
-                    label8.Text = "OK";
-                    label8.ForeColor = Color.Green;
-                    this.button4.Visible = false;
+                    errorStatus.Text = "OK";
+                    errorStatus.ForeColor = Color.Green;
+                    this.showErrorsButton.Visible = false;
                 }
                 else
                 {
-                    label8.Text = "Error";
-                    label8.ForeColor = Color.Red;
-                    this.button4.Visible = true;
+                    errorStatus.Text = "Error";
+                    errorStatus.ForeColor = Color.Red;
+                    this.showErrorsButton.Visible = true;
                 }
             }
             else
             {
-                groupBox1.Visible = false;
-                groupBox2.Visible = false;
-                panel1.Visible = true;
+                configurationGroupBox.Visible = false;
+                statesGroupBox.Visible = false;
+                waitPanel.Visible = true;
                 // ServiceRunning is given a one-element scratch array each time; its contents are
                 // not read here.
                 if (m_Service.ServiceRunning(new int[1]))
@@ -209,28 +209,28 @@ namespace AamTrayIcon
                     // Service is running && waiting for connect
                     if (m_Conn.GetLastConnected() > 5000)
                     {
-                        label4.Text = National.GetText("TRAY_SERVICE_PORT");
-                        button5.Text = National.GetText("TRAY_SERVICE_CHANGE_PORT");
-                        label4.Visible = true;
-                        button5.Visible = true;
+                        serviceMessage.Text = National.GetText("TRAY_SERVICE_PORT");
+                        serviceButton.Text = National.GetText("TRAY_SERVICE_CHANGE_PORT");
+                        serviceMessage.Visible = true;
+                        serviceButton.Visible = true;
                     }
                     else
                     {
-                        label4.Visible = false;
-                        button5.Visible = false;
+                        serviceMessage.Visible = false;
+                        serviceButton.Visible = false;
                     }
                 }
                 else
                 {
-                    label4.Text = National.GetText("TRAY_SERVICE_DOWN");
-                    button5.Text = National.GetText("TRAY_SERVICE_START");
-                    button5.Visible = true;
-                    label4.Visible = true;
+                    serviceMessage.Text = National.GetText("TRAY_SERVICE_DOWN");
+                    serviceButton.Text = National.GetText("TRAY_SERVICE_START");
+                    serviceButton.Visible = true;
+                    serviceMessage.Visible = true;
                 }
             }
         }
 
-        private void button4_Click(object sender, EventArgs e)
+        private void showErrorsButton_Click(object sender, EventArgs e)
         {
             // The error list is fetched again here instead of reusing the last tick's copy, since
             // it may have been cleared in between; in that case the label is reset to OK and no
@@ -238,30 +238,30 @@ namespace AamTrayIcon
             SimpleJSON.JSONArray errors = m_Conn.GetErrors();
             if (errors == null || errors.Count == 0)
             {
-                label8.Text = "OK";
-                label8.ForeColor = Color.Green;
-                this.button4.Visible = false;
+                errorStatus.Text = "OK";
+                errorStatus.ForeColor = Color.Green;
+                this.showErrorsButton.Visible = false;
             }
             else
             {
                 StringBuilder sb = new StringBuilder();
-                Errors m = new Errors();
+                Errors dialog = new Errors();
                 foreach (SimpleJSON.JSONNode child in errors.Children)
                     sb.AppendLine(child.Value);
-                m.textBox1.Text = sb.ToString();
-                m.ShowDialog();
-                m.Dispose();
+                dialog.textBox1.Text = sb.ToString();
+                dialog.ShowDialog();
+                dialog.Dispose();
             }
         }
 
-        private void button3_Click_1(object sender, EventArgs e)
+        private void failbackButton_Click(object sender, EventArgs e)
         {
             // The menu is anchored three pixels to the right of the button's right edge, and the
             // point is converted to screen coordinates because Show(Point) takes screen positions.
-            Point pnt = new Point(this.button3.Size.Width + 3, 0);
-            pnt = this.button3.PointToScreen(pnt);
+            Point pnt = new Point(this.failbackButton.Size.Width + 3, 0);
+            pnt = this.failbackButton.PointToScreen(pnt);
             // Show the context menu
-            this.contextMenuStrip1.Show(pnt);
+            this.failbackMenu.Show(pnt);
         }
 
         private void doFailback(bool primary)
@@ -299,7 +299,7 @@ namespace AamTrayIcon
             doFailback(false);
         }
 
-        private void button5_Click(object sender, EventArgs e)
+        private void serviceButton_Click(object sender, EventArgs e)
         {
             // This branch mirrors the tick: if the service is stopped the button starts it, and if
             // it is running the button changes its port.
@@ -313,9 +313,9 @@ namespace AamTrayIcon
             else
             {
                 // Config IP port failed because of connection loss - reconfigure the config file directly
-                ChangePort m = new ChangePort();
-                m.numericUpDown1.Value = Config.DbGuardPort;
-                if (m.ShowDialog() != DialogResult.OK)
+                ChangePort dialog = new ChangePort();
+                dialog.numericUpDown1.Value = Config.DbGuardPort;
+                if (dialog.ShowDialog() != DialogResult.OK)
                     return;
                 // Stop & launch the service
                 string application = Assembly.GetExecutingAssembly().Location;
@@ -324,17 +324,17 @@ namespace AamTrayIcon
                 string ini = "\"" + Config.DataFolder + Config.GuardIniFile + "\"";
                 // The port is written directly to the config through a separate run of this same
                 // executable with /port, because it cannot be sent over the lost connection.
-                string parms = "/port " + m.numericUpDown1.Value.ToString() + " " + ini;
+                string parms = "/port " + dialog.numericUpDown1.Value.ToString() + " " + ini;
                 // Launch the process
                 AamSrvService.RunProcess(application, parms, true, "TRAY_SERVICE_CHANGING_PORT", this, false); 
             }
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void propertiesButton_Click(object sender, EventArgs e)
         {
-            NodeProperties m = new NodeProperties();
-            m.numericUpDown1.Value = Config.DbGuardPort;
-            m.textBox2.Text        = m_Conn.GetOponentAddress();
+            NodeProperties dialog = new NodeProperties();
+            dialog.numericUpDown1.Value = Config.DbGuardPort;
+            dialog.textBox2.Text        = m_Conn.GetOponentAddress();
             string nodeType = m_Conn.GetNodeType();
             int    inx;
             // Any node type other than STANDALONE or PRIMARY maps to index 2, which is sent back
@@ -342,19 +342,19 @@ namespace AamTrayIcon
             if (nodeType.Equals("STANDALONE"))       inx = 0;
             else if (nodeType.Equals("PRIMARY")) inx = 1;
             else                                    inx = 2;
-            m.comboBox1.SelectedIndex = inx;
-            if (m.ShowDialog() != DialogResult.OK)
+            dialog.comboBox1.SelectedIndex = inx;
+            if (dialog.ShowDialog() != DialogResult.OK)
                 return;
             // Create command
             Command cmd = new Command("ChangeProps", null);
             // Only the fields the user changed are added to the command, and if nothing changed no
             // command is sent.
             bool    any = false;
-            if(inx != m.comboBox1.SelectedIndex)
+            if(inx != dialog.comboBox1.SelectedIndex)
             {
-                if(m.comboBox1.SelectedIndex == 0)
+                if(dialog.comboBox1.SelectedIndex == 0)
                     cmd.AddKey("Type", "STANDALONE");
-                else if(m.comboBox1.SelectedIndex == 1)
+                else if(dialog.comboBox1.SelectedIndex == 1)
                     cmd.AddKey("Type", "PRIMARY");
                 else
                     cmd.AddKey("Type", "STANDBY");
@@ -362,21 +362,21 @@ namespace AamTrayIcon
             }
             // The address is compared as exact text, so a change that only adds whitespace or
             // changes letter case still counts as a change.
-            if (!m.textBox2.Text.Equals(m_Conn.GetOponentAddress()))
+            if (!dialog.textBox2.Text.Equals(m_Conn.GetOponentAddress()))
             {
-                cmd.AddKey("OponentAddress", m.textBox2.Text);
+                cmd.AddKey("OponentAddress", dialog.textBox2.Text);
                 any = true;
             }
-            if (m.numericUpDown1.Value != Config.DbGuardPort)
+            if (dialog.numericUpDown1.Value != Config.DbGuardPort)
             {
-                cmd.AddKey("GuardPort", (int)m.numericUpDown1.Value);
+                cmd.AddKey("GuardPort", (int)dialog.numericUpDown1.Value);
                 any = true;
             }
             // The password is sent only when the properties dialog flags it as edited, because its
             // box is never filled from the current value.
-            if (m.m_PasswChanged)
+            if (dialog.m_PasswChanged)
             {
-                cmd.AddKey("Password", m.textBox3.Text);
+                cmd.AddKey("Password", dialog.textBox3.Text);
                 any = true;
             }
             if (!any)
@@ -387,7 +387,7 @@ namespace AamTrayIcon
 
         private void ClusterControl_Shown(object sender, EventArgs e)
         {
-            timer1.Enabled = true;
+            refreshTimer.Enabled = true;
         }
 
         protected override void Dispose(bool disposing)
@@ -402,21 +402,21 @@ namespace AamTrayIcon
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.contextMenuStrip1 = new ContextMenuStrip(this.components);
+            this.failbackMenu = new ContextMenuStrip(this.components);
             this.usePrimaryToolStripMenuItem = new ToolStripMenuItem();
             this.useStandbyToolStripMenuItem = new ToolStripMenuItem();
             this.label3 = new Label();
-            this.groupBox1 = new GroupBox();
+            this.configurationGroupBox = new GroupBox();
             this.guardPort = new Label();
             this.label13 = new Label();
             this.nodeType = new Label();
             this.label1 = new Label();
-            this.button2 = new Button();
+            this.propertiesButton = new Button();
             this.oponentAddress = new Label();
-            this.groupBox2 = new GroupBox();
-            this.button3 = new Button();
-            this.button4 = new Button();
-            this.label8 = new Label();
+            this.statesGroupBox = new GroupBox();
+            this.failbackButton = new Button();
+            this.showErrorsButton = new Button();
+            this.errorStatus = new Label();
             this.label7 = new Label();
             this.connState = new Label();
             this.label11 = new Label();
@@ -425,22 +425,22 @@ namespace AamTrayIcon
             this.label6 = new Label();
             this.label9 = new Label();
             this.button1 = new Button();
-            this.timer1 = new Timer(this.components);
-            this.panel1 = new Panel();
-            this.label4 = new Label();
-            this.button5 = new Button();
+            this.refreshTimer = new Timer(this.components);
+            this.waitPanel = new Panel();
+            this.serviceMessage = new Label();
+            this.serviceButton = new Button();
             this.label2 = new Label();
-            this.contextMenuStrip1.SuspendLayout();
-            this.groupBox1.SuspendLayout();
-            this.groupBox2.SuspendLayout();
-            this.panel1.SuspendLayout();
+            this.failbackMenu.SuspendLayout();
+            this.configurationGroupBox.SuspendLayout();
+            this.statesGroupBox.SuspendLayout();
+            this.waitPanel.SuspendLayout();
             this.SuspendLayout();
-            // contextMenuStrip1
-            this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] {
+            // failbackMenu
+            this.failbackMenu.Items.AddRange(new ToolStripItem[] {
                 this.usePrimaryToolStripMenuItem,
                 this.useStandbyToolStripMenuItem});
-            this.contextMenuStrip1.Name = "contextMenuStrip1";
-            this.contextMenuStrip1.Size = new Size(189, 70);
+            this.failbackMenu.Name = "failbackMenu";
+            this.failbackMenu.Size = new Size(189, 70);
             // usePrimaryToolStripMenuItem
             this.usePrimaryToolStripMenuItem.Name = "usePrimaryToolStripMenuItem";
             this.usePrimaryToolStripMenuItem.Size = new Size(188, 22);
@@ -458,20 +458,20 @@ namespace AamTrayIcon
             this.label3.Size = new Size(91, 13);
             this.label3.TabIndex = 4;
             this.label3.Text = "Oponent address:";
-            // groupBox1
-            this.groupBox1.Controls.Add(this.guardPort);
-            this.groupBox1.Controls.Add(this.label13);
-            this.groupBox1.Controls.Add(this.nodeType);
-            this.groupBox1.Controls.Add(this.label1);
-            this.groupBox1.Controls.Add(this.button2);
-            this.groupBox1.Controls.Add(this.oponentAddress);
-            this.groupBox1.Controls.Add(this.label3);
-            this.groupBox1.Location = new Point(18, 9);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(465, 83);
-            this.groupBox1.TabIndex = 7;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Configuraqtion";
+            // configurationGroupBox
+            this.configurationGroupBox.Controls.Add(this.guardPort);
+            this.configurationGroupBox.Controls.Add(this.label13);
+            this.configurationGroupBox.Controls.Add(this.nodeType);
+            this.configurationGroupBox.Controls.Add(this.label1);
+            this.configurationGroupBox.Controls.Add(this.propertiesButton);
+            this.configurationGroupBox.Controls.Add(this.oponentAddress);
+            this.configurationGroupBox.Controls.Add(this.label3);
+            this.configurationGroupBox.Location = new Point(18, 9);
+            this.configurationGroupBox.Name = "configurationGroupBox";
+            this.configurationGroupBox.Size = new Size(465, 83);
+            this.configurationGroupBox.TabIndex = 7;
+            this.configurationGroupBox.TabStop = false;
+            this.configurationGroupBox.Text = "Configuraqtion";
             // guardPort
             this.guardPort.AutoSize = true;
             this.guardPort.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
@@ -502,14 +502,14 @@ namespace AamTrayIcon
             this.label1.Size = new Size(104, 13);
             this.label1.TabIndex = 16;
             this.label1.Text = "This node operation:";
-            // button2
-            this.button2.Location = new Point(384, 51);
-            this.button2.Name = "button2";
-            this.button2.Size = new Size(75, 23);
-            this.button2.TabIndex = 15;
-            this.button2.Text = "Change";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new EventHandler(this.button2_Click);
+            // propertiesButton
+            this.propertiesButton.Location = new Point(384, 51);
+            this.propertiesButton.Name = "propertiesButton";
+            this.propertiesButton.Size = new Size(75, 23);
+            this.propertiesButton.TabIndex = 15;
+            this.propertiesButton.Text = "Change";
+            this.propertiesButton.UseVisualStyleBackColor = true;
+            this.propertiesButton.Click += new EventHandler(this.propertiesButton_Click);
             // oponentAddress
             this.oponentAddress.AutoSize = true;
             this.oponentAddress.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
@@ -518,46 +518,46 @@ namespace AamTrayIcon
             this.oponentAddress.Size = new Size(74, 13);
             this.oponentAddress.TabIndex = 7;
             this.oponentAddress.Text = "Unavailable";
-            // groupBox2
-            this.groupBox2.Controls.Add(this.button3);
-            this.groupBox2.Controls.Add(this.button4);
-            this.groupBox2.Controls.Add(this.label8);
-            this.groupBox2.Controls.Add(this.label7);
-            this.groupBox2.Controls.Add(this.connState);
-            this.groupBox2.Controls.Add(this.label11);
-            this.groupBox2.Controls.Add(this.standbyState);
-            this.groupBox2.Controls.Add(this.primaryState);
-            this.groupBox2.Controls.Add(this.label6);
-            this.groupBox2.Controls.Add(this.label9);
-            this.groupBox2.Location = new Point(18, 95);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new Size(465, 124);
-            this.groupBox2.TabIndex = 8;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Cluster states";
-            // button3
-            this.button3.Location = new Point(384, 94);
-            this.button3.Name = "button3";
-            this.button3.Size = new Size(75, 23);
-            this.button3.TabIndex = 14;
-            this.button3.Text = "Failback";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new EventHandler(this.button3_Click_1);
-            // button4
-            this.button4.Location = new Point(384, 14);
-            this.button4.Name = "button4";
-            this.button4.Size = new Size(75, 23);
-            this.button4.TabIndex = 13;
-            this.button4.Text = "Show errors";
-            this.button4.UseVisualStyleBackColor = true;
-            this.button4.Click += new EventHandler(this.button4_Click);
-            // label8
-            this.label8.AutoSize = true;
-            this.label8.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
-            this.label8.Location = new Point(120, 14);
-            this.label8.Name = "label8";
-            this.label8.Size = new Size(0, 20);
-            this.label8.TabIndex = 12;
+            // statesGroupBox
+            this.statesGroupBox.Controls.Add(this.failbackButton);
+            this.statesGroupBox.Controls.Add(this.showErrorsButton);
+            this.statesGroupBox.Controls.Add(this.errorStatus);
+            this.statesGroupBox.Controls.Add(this.label7);
+            this.statesGroupBox.Controls.Add(this.connState);
+            this.statesGroupBox.Controls.Add(this.label11);
+            this.statesGroupBox.Controls.Add(this.standbyState);
+            this.statesGroupBox.Controls.Add(this.primaryState);
+            this.statesGroupBox.Controls.Add(this.label6);
+            this.statesGroupBox.Controls.Add(this.label9);
+            this.statesGroupBox.Location = new Point(18, 95);
+            this.statesGroupBox.Name = "statesGroupBox";
+            this.statesGroupBox.Size = new Size(465, 124);
+            this.statesGroupBox.TabIndex = 8;
+            this.statesGroupBox.TabStop = false;
+            this.statesGroupBox.Text = "Cluster states";
+            // failbackButton
+            this.failbackButton.Location = new Point(384, 94);
+            this.failbackButton.Name = "failbackButton";
+            this.failbackButton.Size = new Size(75, 23);
+            this.failbackButton.TabIndex = 14;
+            this.failbackButton.Text = "Failback";
+            this.failbackButton.UseVisualStyleBackColor = true;
+            this.failbackButton.Click += new EventHandler(this.failbackButton_Click);
+            // showErrorsButton
+            this.showErrorsButton.Location = new Point(384, 14);
+            this.showErrorsButton.Name = "showErrorsButton";
+            this.showErrorsButton.Size = new Size(75, 23);
+            this.showErrorsButton.TabIndex = 13;
+            this.showErrorsButton.Text = "Show errors";
+            this.showErrorsButton.UseVisualStyleBackColor = true;
+            this.showErrorsButton.Click += new EventHandler(this.showErrorsButton_Click);
+            // errorStatus
+            this.errorStatus.AutoSize = true;
+            this.errorStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.errorStatus.Location = new Point(120, 14);
+            this.errorStatus.Name = "errorStatus";
+            this.errorStatus.Size = new Size(0, 20);
+            this.errorStatus.TabIndex = 12;
             // label7
             this.label7.AutoSize = true;
             this.label7.Location = new Point(13, 21);
@@ -618,34 +618,34 @@ namespace AamTrayIcon
             this.button1.TabIndex = 9;
             this.button1.Text = "Close";
             this.button1.UseVisualStyleBackColor = true;
-            // timer1
-            this.timer1.Tick += new EventHandler(this.timer1_Tick);
-            // panel1
-            this.panel1.BorderStyle = BorderStyle.FixedSingle;
-            this.panel1.Controls.Add(this.label4);
-            this.panel1.Controls.Add(this.button5);
-            this.panel1.Controls.Add(this.label2);
-            this.panel1.Location = new Point(18, 11);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(465, 207);
-            this.panel1.TabIndex = 10;
-            // label4
-            this.label4.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
-            this.label4.ForeColor = Color.Red;
-            this.label4.Location = new Point(126, 82);
-            this.label4.Name = "label4";
-            this.label4.Size = new Size(216, 51);
-            this.label4.TabIndex = 2;
-            this.label4.Text = "Main service is not started. You need to start main service for tray icon to work correctly.";
-            this.label4.TextAlign = ContentAlignment.MiddleCenter;
-            // button5
-            this.button5.Location = new Point(180, 157);
-            this.button5.Name = "button5";
-            this.button5.Size = new Size(98, 23);
-            this.button5.TabIndex = 1;
-            this.button5.Text = "Start service";
-            this.button5.UseVisualStyleBackColor = true;
-            this.button5.Click += new EventHandler(this.button5_Click);
+            // refreshTimer
+            this.refreshTimer.Tick += new EventHandler(this.refreshTimer_Tick);
+            // waitPanel
+            this.waitPanel.BorderStyle = BorderStyle.FixedSingle;
+            this.waitPanel.Controls.Add(this.serviceMessage);
+            this.waitPanel.Controls.Add(this.serviceButton);
+            this.waitPanel.Controls.Add(this.label2);
+            this.waitPanel.Location = new Point(18, 11);
+            this.waitPanel.Name = "waitPanel";
+            this.waitPanel.Size = new Size(465, 207);
+            this.waitPanel.TabIndex = 10;
+            // serviceMessage
+            this.serviceMessage.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.serviceMessage.ForeColor = Color.Red;
+            this.serviceMessage.Location = new Point(126, 82);
+            this.serviceMessage.Name = "serviceMessage";
+            this.serviceMessage.Size = new Size(216, 51);
+            this.serviceMessage.TabIndex = 2;
+            this.serviceMessage.Text = "Main service is not started. You need to start main service for tray icon to work correctly.";
+            this.serviceMessage.TextAlign = ContentAlignment.MiddleCenter;
+            // serviceButton
+            this.serviceButton.Location = new Point(180, 157);
+            this.serviceButton.Name = "serviceButton";
+            this.serviceButton.Size = new Size(98, 23);
+            this.serviceButton.TabIndex = 1;
+            this.serviceButton.Text = "Start service";
+            this.serviceButton.UseVisualStyleBackColor = true;
+            this.serviceButton.Click += new EventHandler(this.serviceButton_Click);
             // label2
             this.label2.Location = new Point(4, 52);
             this.label2.Name = "label2";
@@ -658,9 +658,9 @@ namespace AamTrayIcon
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(499, 255);
             this.Controls.Add(this.button1);
-            this.Controls.Add(this.groupBox2);
-            this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.statesGroupBox);
+            this.Controls.Add(this.configurationGroupBox);
+            this.Controls.Add(this.waitPanel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -668,22 +668,22 @@ namespace AamTrayIcon
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Cluster control";
             this.Shown += new EventHandler(this.ClusterControl_Shown);
-            this.contextMenuStrip1.ResumeLayout(false);
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
-            this.panel1.ResumeLayout(false);
+            this.failbackMenu.ResumeLayout(false);
+            this.configurationGroupBox.ResumeLayout(false);
+            this.configurationGroupBox.PerformLayout();
+            this.statesGroupBox.ResumeLayout(false);
+            this.statesGroupBox.PerformLayout();
+            this.waitPanel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
 
         private IContainer components = null;
-        private ContextMenuStrip contextMenuStrip1;
+        private ContextMenuStrip failbackMenu;
         private ToolStripMenuItem usePrimaryToolStripMenuItem;
         private ToolStripMenuItem useStandbyToolStripMenuItem;
         private Label label3;
-        private GroupBox groupBox1;
-        private GroupBox groupBox2;
+        private GroupBox configurationGroupBox;
+        private GroupBox statesGroupBox;
         private Label standbyState;
         private Label primaryState;
         private Label label6;
@@ -691,20 +691,20 @@ namespace AamTrayIcon
         private Button button1;
         private Label connState;
         private Label label11;
-        private Timer timer1;
-        private Label label8;
+        private Timer refreshTimer;
+        private Label errorStatus;
         private Label label7;
-        private Button button4;
-        private Button button3;
+        private Button showErrorsButton;
+        private Button failbackButton;
         private Label nodeType;
         private Label label1;
-        private Button button2;
+        private Button propertiesButton;
         private Label oponentAddress;
         private Label guardPort;
         private Label label13;
-        private Panel panel1;
+        private Panel waitPanel;
         private Label label2;
-        private Label label4;
-        private Button button5;
+        private Label serviceMessage;
+        private Button serviceButton;
     }
 }

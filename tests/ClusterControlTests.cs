@@ -59,7 +59,7 @@ namespace AamTrayIcon.Tests
             // Show returns only when the dialog has closed; it fails when that takes 30 s.
             Show(true, () =>
             {
-                if (!Find("panel1").Visible || Application.OpenForms["ClusterControl"].Text != "Starting services")
+                if (!Find("waitPanel").Visible || Application.OpenForms["ClusterControl"].Text != "Starting services")
                     return false;
                 Serve(State("STANDALONE", "STANDALONE_RUNNING"), false);
                 return true;
@@ -79,8 +79,8 @@ namespace AamTrayIcon.Tests
                 AssertLabel("connState", "NEW_CONN_STATE", Color.Red);
                 AssertLabel("primaryState", "Need failback", Color.Red);
                 AssertLabel("standbyState", "Waiting for promote (2:05)", Color.DarkOrange);
-                AssertLabel("label8", "Error", Color.Red);
-                Assert.True(Find("button3").Visible);
+                AssertLabel("errorStatus", "Error", Color.Red);
+                Assert.True(Find("failbackButton").Visible);
                 m_Service.Answer = State("STANDALONE", "STANDALONE_RUNNING");
                 return true;
             }, () =>
@@ -90,9 +90,9 @@ namespace AamTrayIcon.Tests
                 Assert.Equal("Unused", Find("guardPort").Text);
                 Assert.Equal("Unused", Find("oponentAddress").Text);
                 AssertLabel("primaryState", "Running", Color.Green);
-                AssertLabel("label8", "OK", Color.Green);
-                Assert.False(Find("button3").Visible);
-                Assert.False(Find("button4").Visible);
+                AssertLabel("errorStatus", "OK", Color.Green);
+                Assert.False(Find("failbackButton").Visible);
+                Assert.False(Find("showErrorsButton").Visible);
                 return Click("button1");
             });
         }
@@ -113,7 +113,7 @@ namespace AamTrayIcon.Tests
         public void ShowErrors_ListsTheServiceErrors()
         {
             Serve(State("PRIMARY", "PRIMARY_RUNNING", "CONNECTED", "Disk full", "Oponent lost"));
-            Show(false, () => Click("button4"), () =>
+            Show(false, () => Click("showErrorsButton"), () =>
             {
                 if (!Open("Errors"))
                     return false;
@@ -133,7 +133,7 @@ namespace AamTrayIcon.Tests
                 form.BeginInvoke((Action)item.PerformClick);
                 return true;
             };
-            Show(false, () => Click("button3") && useStandby(), () => Click("No"), () =>
+            Show(false, () => Click("failbackButton") && useStandby(), () => Click("No"), () =>
             {
                 if (Find("No") != null)
                     return false;
@@ -153,7 +153,7 @@ namespace AamTrayIcon.Tests
         {
             Serve(State("PRIMARY", "PRIMARY_RUNNING"));
             int port = m_Service.Port;
-            Show(false, () => Click("button2"), () =>
+            Show(false, () => Click("propertiesButton"), () =>
             {
                 if (!Open("NodeProperties"))
                     return false;
@@ -166,7 +166,7 @@ namespace AamTrayIcon.Tests
                 if (Open("NodeProperties"))
                     return false;
                 Assert.Empty(m_Service.Commands);
-                return Click("button2");
+                return Click("propertiesButton");
             }, () =>
             {
                 if (!Open("NodeProperties"))
@@ -192,18 +192,18 @@ namespace AamTrayIcon.Tests
             ScState(1, "STOPPED");
             Show(false, () =>
             {
-                if (!Find("button5").Visible)
+                if (!Find("serviceButton").Visible)
                     return false;
-                Assert.Equal(National.GetText("TRAY_SERVICE_DOWN"), Find("label4").Text);
-                Assert.Equal("Start service", Find("button5").Text);
-                return Click("button5");
+                Assert.Equal(National.GetText("TRAY_SERVICE_DOWN"), Find("serviceMessage").Text);
+                Assert.Equal("Start service", Find("serviceButton").Text);
+                return Click("serviceButton");
             }, () =>
             {
                 if (!File.Exists(Folder + "sc.log") || !File.ReadAllText(Folder + "sc.log").Contains("start AamSrv"))
                     return false;
                 Serve(State("STANDALONE", "STANDALONE_RUNNING"), false);
                 return true;
-            }, () => Find("groupBox1").Visible && Click("button1"));
+            }, () => Find("configurationGroupBox").Visible && Click("button1"));
         }
 
         [Fact]
@@ -215,10 +215,10 @@ namespace AamTrayIcon.Tests
             m_Service = new FakeService(State("STANDALONE", "STANDALONE_RUNNING"));
             Show(false, () =>
             {
-                if (Find("button5").Text != "Change port" || !Find("button5").Visible)
+                if (Find("serviceButton").Text != "Change port" || !Find("serviceButton").Visible)
                     return false;
-                Assert.Equal(National.GetText("TRAY_SERVICE_PORT"), Find("label4").Text);
-                return Click("button5");
+                Assert.Equal(National.GetText("TRAY_SERVICE_PORT"), Find("serviceMessage").Text);
+                return Click("serviceButton");
             }, () =>
             {
                 if (!Open("ChangePort"))
@@ -229,7 +229,7 @@ namespace AamTrayIcon.Tests
                 return Click("OK");
             }, () =>
             {
-                if (!Find("groupBox1").Visible)
+                if (!Find("configurationGroupBox").Visible)
                     return false;
                 Assert.Equal(m_Service.Port, Config.DbGuardPort);
                 Assert.Equal(new[] { "stop AamSrv", "start AamSrv" }, File.ReadAllLines(Folder + "sc.log").Where(line => line != "query AamSrv"));
