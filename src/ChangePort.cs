@@ -17,10 +17,10 @@ namespace AamTrayIcon
         private void InitializeComponent()
         {
             this.label1 = new Label();
-            this.numericUpDown1 = new NumericUpDown();
+            this.portNumericUpDown = new NumericUpDown();
             this.button1 = new Button();
             this.button2 = new Button();
-            ((ISupportInitialize)(this.numericUpDown1)).BeginInit();
+            ((ISupportInitialize)(this.portNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // label1
             this.label1.AutoSize = true;
@@ -29,14 +29,14 @@ namespace AamTrayIcon
             this.label1.Size = new Size(80, 13);
             this.label1.TabIndex = 0;
             this.label1.Text = "Service IP port:";
-            // numericUpDown1
-            this.numericUpDown1.Location = new Point(120, 14);
-            this.numericUpDown1.Maximum = 65535;
-            this.numericUpDown1.Minimum = 1;
-            this.numericUpDown1.Name = "numericUpDown1";
-            this.numericUpDown1.Size = new Size(80, 20);
-            this.numericUpDown1.TabIndex = 1;
-            this.numericUpDown1.Value = 5440;
+            // portNumericUpDown
+            this.portNumericUpDown.Location = new Point(120, 14);
+            this.portNumericUpDown.Maximum = 65535;
+            this.portNumericUpDown.Minimum = 1;
+            this.portNumericUpDown.Name = "portNumericUpDown";
+            this.portNumericUpDown.Size = new Size(80, 20);
+            this.portNumericUpDown.TabIndex = 1;
+            this.portNumericUpDown.Value = 5440;
             // button1
             this.button1.DialogResult = DialogResult.OK;
             this.button1.Location = new Point(40, 50);
@@ -60,7 +60,7 @@ namespace AamTrayIcon
             this.CancelButton = this.button2;
             this.ClientSize = new Size(240, 85);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.numericUpDown1);
+            this.Controls.Add(this.portNumericUpDown);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.button2);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -69,13 +69,13 @@ namespace AamTrayIcon
             this.Name = "ChangePort";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Change port";
-            ((ISupportInitialize)(this.numericUpDown1)).EndInit();
+            ((ISupportInitialize)(this.portNumericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
         private Label label1;
-        public NumericUpDown numericUpDown1;
+        public NumericUpDown portNumericUpDown;
         private Button button1;
         private Button button2;
     }

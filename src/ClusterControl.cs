@@ -248,7 +248,7 @@ namespace AamTrayIcon
                 Errors dialog = new Errors();
                 foreach (SimpleJSON.JSONNode child in errors.Children)
                     sb.AppendLine(child.Value);
-                dialog.textBox1.Text = sb.ToString();
+                dialog.errorsTextBox.Text = sb.ToString();
                 dialog.ShowDialog();
                 dialog.Dispose();
             }
@@ -314,7 +314,7 @@ namespace AamTrayIcon
             {
                 // Config IP port failed because of connection loss - reconfigure the config file directly
                 ChangePort dialog = new ChangePort();
-                dialog.numericUpDown1.Value = Config.DbGuardPort;
+                dialog.portNumericUpDown.Value = Config.DbGuardPort;
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return;
                 // Stop & launch the service
@@ -324,7 +324,7 @@ namespace AamTrayIcon
                 string ini = "\"" + Config.DataFolder + Config.GuardIniFile + "\"";
                 // The port is written directly to the config through a separate run of this same
                 // executable with /port, because it cannot be sent over the lost connection.
-                string parms = "/port " + dialog.numericUpDown1.Value.ToString() + " " + ini;
+                string parms = "/port " + dialog.portNumericUpDown.Value.ToString() + " " + ini;
                 // Launch the process
                 AamSrvService.RunProcess(application, parms, true, "TRAY_SERVICE_CHANGING_PORT", this, false); 
             }
@@ -333,8 +333,8 @@ namespace AamTrayIcon
         private void propertiesButton_Click(object sender, EventArgs e)
         {
             NodeProperties dialog = new NodeProperties();
-            dialog.numericUpDown1.Value = Config.DbGuardPort;
-            dialog.textBox2.Text        = m_Conn.GetOponentAddress();
+            dialog.portNumericUpDown.Value    = Config.DbGuardPort;
+            dialog.oponentAddressTextBox.Text = m_Conn.GetOponentAddress();
             string nodeType = m_Conn.GetNodeType();
             int    inx;
             // Any node type other than STANDALONE or PRIMARY maps to index 2, which is sent back
@@ -342,7 +342,7 @@ namespace AamTrayIcon
             if (nodeType.Equals("STANDALONE"))       inx = 0;
             else if (nodeType.Equals("PRIMARY")) inx = 1;
             else                                    inx = 2;
-            dialog.comboBox1.SelectedIndex = inx;
+            dialog.nodeTypeComboBox.SelectedIndex = inx;
             if (dialog.ShowDialog() != DialogResult.OK)
                 return;
             // Create command
@@ -350,11 +350,11 @@ namespace AamTrayIcon
             // Only the fields the user changed are added to the command, and if nothing changed no
             // command is sent.
             bool    any = false;
-            if(inx != dialog.comboBox1.SelectedIndex)
+            if(inx != dialog.nodeTypeComboBox.SelectedIndex)
             {
-                if(dialog.comboBox1.SelectedIndex == 0)
+                if(dialog.nodeTypeComboBox.SelectedIndex == 0)
                     cmd.AddKey("Type", "STANDALONE");
-                else if(dialog.comboBox1.SelectedIndex == 1)
+                else if(dialog.nodeTypeComboBox.SelectedIndex == 1)
                     cmd.AddKey("Type", "PRIMARY");
                 else
                     cmd.AddKey("Type", "STANDBY");
@@ -362,21 +362,21 @@ namespace AamTrayIcon
             }
             // The address is compared as exact text, so a change that only adds whitespace or
             // changes letter case still counts as a change.
-            if (!dialog.textBox2.Text.Equals(m_Conn.GetOponentAddress()))
+            if (!dialog.oponentAddressTextBox.Text.Equals(m_Conn.GetOponentAddress()))
             {
-                cmd.AddKey("OponentAddress", dialog.textBox2.Text);
+                cmd.AddKey("OponentAddress", dialog.oponentAddressTextBox.Text);
                 any = true;
             }
-            if (dialog.numericUpDown1.Value != Config.DbGuardPort)
+            if (dialog.portNumericUpDown.Value != Config.DbGuardPort)
             {
-                cmd.AddKey("GuardPort", (int)dialog.numericUpDown1.Value);
+                cmd.AddKey("GuardPort", (int)dialog.portNumericUpDown.Value);
                 any = true;
             }
             // The password is sent only when the properties dialog flags it as edited, because its
             // box is never filled from the current value.
             if (dialog.m_PasswChanged)
             {
-                cmd.AddKey("Password", dialog.textBox3.Text);
+                cmd.AddKey("Password", dialog.passwordTextBox.Text);
                 any = true;
             }
             if (!any)

@@ -15,17 +15,17 @@ namespace AamTrayIcon
 
         private void InitializeComponent()
         {
-            this.textBox1 = new TextBox();
+            this.errorsTextBox = new TextBox();
             this.button1 = new Button();
             this.SuspendLayout();
-            // textBox1
-            this.textBox1.Location = new Point(12, 12);
-            this.textBox1.Multiline = true;
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ReadOnly = true;
-            this.textBox1.ScrollBars = ScrollBars.Both;
-            this.textBox1.Size = new Size(460, 200);
-            this.textBox1.TabIndex = 0;
+            // errorsTextBox
+            this.errorsTextBox.Location = new Point(12, 12);
+            this.errorsTextBox.Multiline = true;
+            this.errorsTextBox.Name = "errorsTextBox";
+            this.errorsTextBox.ReadOnly = true;
+            this.errorsTextBox.ScrollBars = ScrollBars.Both;
+            this.errorsTextBox.Size = new Size(460, 200);
+            this.errorsTextBox.TabIndex = 0;
             // button1
             this.button1.DialogResult = DialogResult.OK;
             this.button1.Location = new Point(205, 222);
@@ -40,7 +40,7 @@ namespace AamTrayIcon
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.button1;
             this.ClientSize = new Size(484, 255);
-            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.errorsTextBox);
             this.Controls.Add(this.button1);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -52,7 +52,7 @@ namespace AamTrayIcon
             this.PerformLayout();
         }
 
-        public TextBox textBox1;
+        public TextBox errorsTextBox;
         private Button button1;
     }
 }

@@ -18,7 +18,7 @@ namespace AamTrayIcon
             InitializeComponent();
         }
 
-        private void textBox3_TextChanged(object sender, EventArgs e)
+        private void passwordTextBox_TextChanged(object sender, EventArgs e)
         {
             m_PasswChanged = true;
         }
@@ -26,16 +26,16 @@ namespace AamTrayIcon
         private void InitializeComponent()
         {
             this.label1 = new Label();
-            this.comboBox1 = new ComboBox();
+            this.nodeTypeComboBox = new ComboBox();
             this.label2 = new Label();
-            this.textBox2 = new TextBox();
+            this.oponentAddressTextBox = new TextBox();
             this.label3 = new Label();
-            this.numericUpDown1 = new NumericUpDown();
+            this.portNumericUpDown = new NumericUpDown();
             this.label4 = new Label();
-            this.textBox3 = new TextBox();
+            this.passwordTextBox = new TextBox();
             this.button1 = new Button();
             this.button2 = new Button();
-            ((ISupportInitialize)(this.numericUpDown1)).BeginInit();
+            ((ISupportInitialize)(this.portNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // label1
             this.label1.AutoSize = true;
@@ -44,16 +44,16 @@ namespace AamTrayIcon
             this.label1.Size = new Size(104, 13);
             this.label1.TabIndex = 0;
             this.label1.Text = "This node operation:";
-            // comboBox1
-            this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.comboBox1.Items.AddRange(new object[] {
+            // nodeTypeComboBox
+            this.nodeTypeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.nodeTypeComboBox.Items.AddRange(new object[] {
                 "Standalone",
                 "Primary",
                 "Standby"});
-            this.comboBox1.Location = new Point(130, 13);
-            this.comboBox1.Name = "comboBox1";
-            this.comboBox1.Size = new Size(150, 21);
-            this.comboBox1.TabIndex = 1;
+            this.nodeTypeComboBox.Location = new Point(130, 13);
+            this.nodeTypeComboBox.Name = "nodeTypeComboBox";
+            this.nodeTypeComboBox.Size = new Size(150, 21);
+            this.nodeTypeComboBox.TabIndex = 1;
             // label2
             this.label2.AutoSize = true;
             this.label2.Location = new Point(13, 43);
@@ -61,11 +61,11 @@ namespace AamTrayIcon
             this.label2.Size = new Size(91, 13);
             this.label2.TabIndex = 2;
             this.label2.Text = "Oponent address:";
-            // textBox2
-            this.textBox2.Location = new Point(130, 40);
-            this.textBox2.Name = "textBox2";
-            this.textBox2.Size = new Size(150, 20);
-            this.textBox2.TabIndex = 3;
+            // oponentAddressTextBox
+            this.oponentAddressTextBox.Location = new Point(130, 40);
+            this.oponentAddressTextBox.Name = "oponentAddressTextBox";
+            this.oponentAddressTextBox.Size = new Size(150, 20);
+            this.oponentAddressTextBox.TabIndex = 3;
             // label3
             this.label3.AutoSize = true;
             this.label3.Location = new Point(13, 69);
@@ -73,14 +73,14 @@ namespace AamTrayIcon
             this.label3.Size = new Size(80, 13);
             this.label3.TabIndex = 4;
             this.label3.Text = "Service IP port:";
-            // numericUpDown1
-            this.numericUpDown1.Location = new Point(130, 67);
-            this.numericUpDown1.Maximum = 65535;
-            this.numericUpDown1.Minimum = 1;
-            this.numericUpDown1.Name = "numericUpDown1";
-            this.numericUpDown1.Size = new Size(80, 20);
-            this.numericUpDown1.TabIndex = 5;
-            this.numericUpDown1.Value = 5440;
+            // portNumericUpDown
+            this.portNumericUpDown.Location = new Point(130, 67);
+            this.portNumericUpDown.Maximum = 65535;
+            this.portNumericUpDown.Minimum = 1;
+            this.portNumericUpDown.Name = "portNumericUpDown";
+            this.portNumericUpDown.Size = new Size(80, 20);
+            this.portNumericUpDown.TabIndex = 5;
+            this.portNumericUpDown.Value = 5440;
             // label4
             this.label4.AutoSize = true;
             this.label4.Location = new Point(13, 96);
@@ -88,13 +88,13 @@ namespace AamTrayIcon
             this.label4.Size = new Size(56, 13);
             this.label4.TabIndex = 6;
             this.label4.Text = "Password:";
-            // textBox3
-            this.textBox3.Location = new Point(130, 93);
-            this.textBox3.Name = "textBox3";
-            this.textBox3.PasswordChar = '*';
-            this.textBox3.Size = new Size(150, 20);
-            this.textBox3.TabIndex = 7;
-            this.textBox3.TextChanged += new EventHandler(this.textBox3_TextChanged);
+            // passwordTextBox
+            this.passwordTextBox.Location = new Point(130, 93);
+            this.passwordTextBox.Name = "passwordTextBox";
+            this.passwordTextBox.PasswordChar = '*';
+            this.passwordTextBox.Size = new Size(150, 20);
+            this.passwordTextBox.TabIndex = 7;
+            this.passwordTextBox.TextChanged += new EventHandler(this.passwordTextBox_TextChanged);
             // button1
             this.button1.DialogResult = DialogResult.OK;
             this.button1.Location = new Point(65, 128);
@@ -118,13 +118,13 @@ namespace AamTrayIcon
             this.CancelButton = this.button2;
             this.ClientSize = new Size(295, 163);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this.comboBox1);
+            this.Controls.Add(this.nodeTypeComboBox);
             this.Controls.Add(this.label2);
-            this.Controls.Add(this.textBox2);
+            this.Controls.Add(this.oponentAddressTextBox);
             this.Controls.Add(this.label3);
-            this.Controls.Add(this.numericUpDown1);
+            this.Controls.Add(this.portNumericUpDown);
             this.Controls.Add(this.label4);
-            this.Controls.Add(this.textBox3);
+            this.Controls.Add(this.passwordTextBox);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.button2);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -133,19 +133,19 @@ namespace AamTrayIcon
             this.Name = "NodeProperties";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Node properties";
-            ((ISupportInitialize)(this.numericUpDown1)).EndInit();
+            ((ISupportInitialize)(this.portNumericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
         private Label label1;
-        public ComboBox comboBox1;
+        public ComboBox nodeTypeComboBox;
         private Label label2;
-        public TextBox textBox2;
+        public TextBox oponentAddressTextBox;
         private Label label3;
-        public NumericUpDown numericUpDown1;
+        public NumericUpDown portNumericUpDown;
         private Label label4;
-        public TextBox textBox3;
+        public TextBox passwordTextBox;
         private Button button1;
         private Button button2;
     }

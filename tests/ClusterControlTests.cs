@@ -117,7 +117,7 @@ namespace AamTrayIcon.Tests
             {
                 if (!Open("Errors"))
                     return false;
-                Assert.Equal(new[] { "Disk full", "Oponent lost" }, Find("textBox1").Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+                Assert.Equal(new[] { "Disk full", "Oponent lost" }, Find("errorsTextBox").Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
                 return Click("button1");
             }, () => !Open("Errors") && Click("button1"));
         }
@@ -157,9 +157,9 @@ namespace AamTrayIcon.Tests
             {
                 if (!Open("NodeProperties"))
                     return false;
-                Assert.Equal(1, ((ComboBox)Find("comboBox1")).SelectedIndex);
-                Assert.Equal("10.0.0.2", Find("textBox2").Text);
-                Assert.Equal(port, ((NumericUpDown)Find("numericUpDown1")).Value);
+                Assert.Equal(1, ((ComboBox)Find("nodeTypeComboBox")).SelectedIndex);
+                Assert.Equal("10.0.0.2", Find("oponentAddressTextBox").Text);
+                Assert.Equal(port, ((NumericUpDown)Find("portNumericUpDown")).Value);
                 return Click("OK");
             }, () =>
             {
@@ -171,9 +171,9 @@ namespace AamTrayIcon.Tests
             {
                 if (!Open("NodeProperties"))
                     return false;
-                ((ComboBox)Find("comboBox1")).SelectedIndex = 2;
-                ((NumericUpDown)Find("numericUpDown1")).Value = port + 1;
-                Find("textBox3").Text = "secret";
+                ((ComboBox)Find("nodeTypeComboBox")).SelectedIndex = 2;
+                ((NumericUpDown)Find("portNumericUpDown")).Value = port + 1;
+                Find("passwordTextBox").Text = "secret";
                 return Click("OK");
             }, () =>
             {
@@ -223,7 +223,7 @@ namespace AamTrayIcon.Tests
             {
                 if (!Open("ChangePort"))
                     return false;
-                NumericUpDown port = (NumericUpDown)Find("numericUpDown1");
+                NumericUpDown port = (NumericUpDown)Find("portNumericUpDown");
                 Assert.Equal(deadPort, port.Value);
                 port.Value = m_Service.Port;
                 return Click("OK");
