@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -20,7 +19,7 @@ namespace AamTrayIcon
             this.portNumericUpDown = new NumericUpDown();
             this.button1 = new Button();
             this.button2 = new Button();
-            ((ISupportInitialize)(this.portNumericUpDown)).BeginInit();
+            this.portNumericUpDown.BeginInit();
             this.SuspendLayout();
             // label1
             this.label1.AutoSize = true;
@@ -69,7 +68,7 @@ namespace AamTrayIcon
             this.Name = "ChangePort";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Change port";
-            ((ISupportInitialize)(this.portNumericUpDown)).EndInit();
+            this.portNumericUpDown.EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }

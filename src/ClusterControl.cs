@@ -474,7 +474,7 @@ namespace AamTrayIcon
             this.configurationGroupBox.Text = "Configuraqtion";
             // guardPort
             this.guardPort.AutoSize = true;
-            this.guardPort.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.guardPort.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.guardPort.Location = new Point(129, 40);
             this.guardPort.Name = "guardPort";
             this.guardPort.Size = new Size(74, 13);
@@ -489,7 +489,7 @@ namespace AamTrayIcon
             this.label13.Text = "Serivce IP port:";
             // nodeType
             this.nodeType.AutoSize = true;
-            this.nodeType.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.nodeType.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.nodeType.Location = new Point(129, 20);
             this.nodeType.Name = "nodeType";
             this.nodeType.Size = new Size(74, 13);
@@ -512,7 +512,7 @@ namespace AamTrayIcon
             this.propertiesButton.Click += new EventHandler(this.propertiesButton_Click);
             // oponentAddress
             this.oponentAddress.AutoSize = true;
-            this.oponentAddress.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.oponentAddress.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.oponentAddress.Location = new Point(129, 60);
             this.oponentAddress.Name = "oponentAddress";
             this.oponentAddress.Size = new Size(74, 13);
@@ -553,7 +553,7 @@ namespace AamTrayIcon
             this.showErrorsButton.Click += new EventHandler(this.showErrorsButton_Click);
             // errorStatus
             this.errorStatus.AutoSize = true;
-            this.errorStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.errorStatus.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.errorStatus.Location = new Point(120, 14);
             this.errorStatus.Name = "errorStatus";
             this.errorStatus.Size = new Size(0, 20);
@@ -567,7 +567,7 @@ namespace AamTrayIcon
             this.label7.Text = "Status:";
             // connState
             this.connState.AutoSize = true;
-            this.connState.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.connState.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.connState.Location = new Point(123, 44);
             this.connState.Name = "connState";
             this.connState.Size = new Size(151, 16);
@@ -582,7 +582,7 @@ namespace AamTrayIcon
             this.label11.Text = "Connection state:";
             // standbyState
             this.standbyState.AutoSize = true;
-            this.standbyState.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.standbyState.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.standbyState.Location = new Point(123, 98);
             this.standbyState.Name = "standbyState";
             this.standbyState.Size = new Size(151, 16);
@@ -590,7 +590,7 @@ namespace AamTrayIcon
             this.standbyState.Text = "Primary server state:";
             // primaryState
             this.primaryState.AutoSize = true;
-            this.primaryState.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.primaryState.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.primaryState.Location = new Point(123, 71);
             this.primaryState.Name = "primaryState";
             this.primaryState.Size = new Size(151, 16);
@@ -630,7 +630,7 @@ namespace AamTrayIcon
             this.waitPanel.Size = new Size(465, 207);
             this.waitPanel.TabIndex = 10;
             // serviceMessage
-            this.serviceMessage.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(238)));
+            this.serviceMessage.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 238);
             this.serviceMessage.ForeColor = Color.Red;
             this.serviceMessage.Location = new Point(126, 82);
             this.serviceMessage.Name = "serviceMessage";

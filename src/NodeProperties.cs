@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -35,7 +34,7 @@ namespace AamTrayIcon
             this.passwordTextBox = new TextBox();
             this.button1 = new Button();
             this.button2 = new Button();
-            ((ISupportInitialize)(this.portNumericUpDown)).BeginInit();
+            this.portNumericUpDown.BeginInit();
             this.SuspendLayout();
             // label1
             this.label1.AutoSize = true;
@@ -133,7 +132,7 @@ namespace AamTrayIcon
             this.Name = "NodeProperties";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Node properties";
-            ((ISupportInitialize)(this.portNumericUpDown)).EndInit();
+            this.portNumericUpDown.EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
