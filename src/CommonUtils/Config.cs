@@ -28,7 +28,7 @@ namespace CommonUtils
         {
             if (!File.Exists(file))
                 return null;
-            string found = Array.Find(File.ReadAllLines(file), line => IsKey(line, key));
+            string found = ReadLines(file).Find(line => IsKey(line, key));
             return found == null ? null : found.Substring(found.IndexOf('=') + 1).Trim();
         }
 
@@ -36,7 +36,7 @@ namespace CommonUtils
         {
             List<string> lines = new List<string>();
             if (File.Exists(file))
-                lines.AddRange(File.ReadAllLines(file));
+                lines.AddRange(ReadLines(file));
             else
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             int inx = lines.FindIndex(line => IsKey(line, key));
@@ -45,6 +45,17 @@ namespace CommonUtils
             else
                 lines[inx] = key + "=" + value;
             File.WriteAllLines(file, lines);
+        }
+
+        // Opened with write sharing: a reader that allows reading only makes a write of the file
+        // by another process fail, and the Connector reads it once a second.
+        static List<string> ReadLines(string file)
+        {
+            List<string> lines = new List<string>();
+            using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
+                    lines.Add(line);
+            return lines;
         }
 
         static bool IsKey(string line, string key)
